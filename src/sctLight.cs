@@ -26,7 +26,6 @@ public class sctLight : MonoBehaviour
             pbooNoShadow = true;
         else
         {
-            light.shadows = LightShadows.None;
             pintShadowQualify = 2;
         }
 
