@@ -152,7 +152,8 @@ public static class Scenes
         GameObject fighter = GameObject.CreatePrimitive(PrimitiveType.Cube);
         fighter.name = name;
         fighter.transform.localScale = new Vector3(4, 1, 6);
-        fighter.AddComponent<Rigidbody>();
+        // Heavy enough that the take-off run stays on the flyland.
+        fighter.AddComponent<Rigidbody>().mass = 5;
         fighter.AddComponent<AudioSource>();
         foreach (string light in new[] { "white", "red", "green" })
         {

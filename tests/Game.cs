@@ -14,11 +14,17 @@ public sealed class Game : IDisposable
     private readonly StringWriter output = new StringWriter();
     private readonly TextWriter console = Console.Out;
     private readonly string prefs;
+    private readonly bool ownPrefs;
 
     public Game(int flylandIndex = 0, string prefsFile = null)
     {
-        prefs = prefsFile ?? Path.GetTempFileName();
-        File.Delete(prefs);
+        if (prefsFile == null)
+        {
+            prefsFile = Path.GetTempFileName();
+            File.Delete(prefsFile);
+            ownPrefs = true;
+        }
+        prefs = prefsFile;
         PlayerPrefs.Path = prefs;
         UnityEngine.Random.seed = 7;
         // Statics outlive a scene, as in Unity; each test starts from a fresh program.
@@ -62,6 +68,9 @@ public sealed class Game : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
-        File.Delete(prefs);
+        if (ownPrefs)
+        {
+            File.Delete(prefs);
+        }
     }
 }
