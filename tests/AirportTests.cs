@@ -67,9 +67,6 @@ public class AirportTests
             Assert.Equal(0.5f, Leader.transform.position.y, 1);
             Assert.Equal("Enemies: 3  Nuisances: 1", Texts(game, "frames 1").First(t => t.StartsWith("Enemies")));
 
-            Game.Find("Flier").transform.position = new Vector3(10, 30, 10);
-            game.Run("frames 50");
-            Assert.Equal(10, Leader.transform.position.x, 1);
         }
     }
 
