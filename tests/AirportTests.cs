@@ -66,7 +66,6 @@ public class AirportTests
             Assert.True(Leader.transform.Find("LargeFlames(Clone)").particleEmitter.emit);
             Assert.Equal(0.5f, Leader.transform.position.y, 1);
             Assert.Equal("Enemies: 3  Nuisances: 1", Texts(game, "frames 1").First(t => t.StartsWith("Enemies")));
-
         }
     }
 
