@@ -69,6 +69,7 @@ public class sctAvarice : UnityEngine.MonoBehaviour
 		pfltRotateSpeed = 0.1f;
 		pfltSpeedTarget = 200f;
 		pfltSpeedTop = 200f;
+		pfltTargetDistancePrevious = 999999.9f;
 	}
 
 	public virtual void Awake()
@@ -330,6 +331,8 @@ public class sctAvarice : UnityEngine.MonoBehaviour
 				}
 				else
 				{
+					// No target was chosen on this pass, so the laser stays off
+					pbooTargetExploded = true;
 					pfltRotateSpeed = 0.1f;
 					pintLifetime = 5;
 				}
@@ -417,9 +420,19 @@ public class sctAvarice : UnityEngine.MonoBehaviour
 				{
 					ptexInner = (UnityEngine.Texture) UnityEngine.Resources.Load("Texture/texK");
 					prndInner.material.mainTexture = ptexInner;
-					prndWhiteNavLight.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("Texture/texK");
-					prndRedNavLight.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("Texture/texK");
-					prndGreenNavLight.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("Texture/texK");
+					// A model may lack any of its nav lights
+					if (prndWhiteNavLight != null)
+					{
+						prndWhiteNavLight.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("Texture/texK");
+					}
+					if (prndRedNavLight != null)
+					{
+						prndRedNavLight.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("Texture/texK");
+					}
+					if (prndGreenNavLight != null)
+					{
+						prndGreenNavLight.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("Texture/texK");
+					}
 
 					pfltTime = UnityEngine.Time.time;
 					LaserShoot(1000000);
@@ -532,7 +545,7 @@ public class sctAvarice : UnityEngine.MonoBehaviour
 			ltempCollider = ltempCollider_loopVar;
 			if (ltempCollider.attachedRigidbody != null)
 			{
-				ltempCollider.rigidbody.AddExplosionForce(lfltForceMagnitude, pvecTarget, lfltRadius, 3.0f, UnityEngine.ForceMode.Impulse);
+				ltempCollider.attachedRigidbody.AddExplosionForce(lfltForceMagnitude, pvecTarget, lfltRadius, 3.0f, UnityEngine.ForceMode.Impulse);
 			}
 		}
 		pbooTargetExploded = true;

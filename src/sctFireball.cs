@@ -32,7 +32,7 @@ public class sctFireball : UnityEngine.MonoBehaviour
 			if (rigidbody.isKinematic == lbooTrue)
 			{
 				rigidbody.isKinematic = false;
-				rigidbody.velocity = UnityEngine.Vector3.forward * (pfltFireballSpeed + pfltFireballSpeedAdd) * UnityEngine.Time.deltaTime;
+				rigidbody.velocity = transform.TransformDirection(UnityEngine.Vector3.forward * (pfltFireballSpeed + pfltFireballSpeedAdd));
 			}
 
 			if (pfltFlightTime < (0 - 5))

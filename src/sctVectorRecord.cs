@@ -26,7 +26,7 @@ public class sctVectorRecord : MonoBehaviour
         if (paryOut.length > 0)
         {
 
-            lstrOut = paryOut.Join(",");
+            lstrOut = paryOut.Join("\n");
 
             try
             {
@@ -45,6 +45,8 @@ public class sctVectorRecord : MonoBehaviour
             {
 
                 ltxtFile.Write (lstrOut);
+                // Only points that were written are let go
+                paryOut = new Array();
 
             }
             catch (System.Exception)
@@ -57,8 +59,6 @@ public class sctVectorRecord : MonoBehaviour
             if (ltxtFile != null)
                 ltxtFile.Close();
             ltxtFile = null;
-
-            paryOut = new Array();
         }
         else
             print("Array is empty.");
@@ -95,7 +95,7 @@ public class sctVectorRecord : MonoBehaviour
                         lvecHere = transform.position;
                         lvecHere.y -= lhit.distance;
 
-                        paryOut.Push(lvecHere);
+                        paryOut.Push(lvecHere.ToString("F3"));
                     }
                     else
                         print("Nothing was hit at " + Time.deltaTime);

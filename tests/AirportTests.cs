@@ -66,6 +66,23 @@ public class AirportTests
             Assert.True(Leader.transform.Find("LargeFlames(Clone)").particleEmitter.emit);
             Assert.Equal(0.5f, Leader.transform.position.y, 1);
             Assert.Equal("Enemies: 3  Nuisances: 1", Texts(game, "frames 1").First(t => t.StartsWith("Enemies")));
+
+            // A model without its red nav light still burns out.
+            GameObject bare = GameObject.CreatePrimitive(PrimitiveType.Cube);
+            bare.AddComponent<Rigidbody>();
+            bare.AddComponent<AudioSource>();
+            foreach (string light in new[] { "white", "green" })
+            {
+                GameObject navLight = new GameObject(light);
+                navLight.AddComponent<Renderer>();
+                navLight.transform.parent = bare.transform;
+            }
+            bare.AddComponent<sctAvarice>().pgobLargeFlames = ((sctAvarice)Leader.GetComponent(typeof(sctAvarice))).pgobLargeFlames;
+            game.Run("frames 1");
+            bare.SendMessage("Flared");
+            game.Run("frames 1250");
+            Assert.False(Leader.transform.Find("LargeFlames(Clone)").particleEmitter.emit);
+            Assert.False(bare.transform.Find("LargeFlames(Clone)").particleEmitter.emit);
         }
     }
 
@@ -101,6 +118,16 @@ public class AirportTests
 
             Rigidbody[] crates = Engine.Objects.Where(o => o.name.StartsWith("Crate")).Select(o => o.rigidbody).ToArray();
             Assert.All(crates, c => Assert.Equal(Vector3.zero, c.velocity));
+            // A body whose collider is on a child is thrown too.
+            Rigidbody[] pallets = sctCargo.saryCrates.Select(pile =>
+            {
+                Rigidbody pallet = new GameObject("Pallet") { transform = { position = pile + new Vector3(0, 25, 0) } }.AddComponent<Rigidbody>();
+                pallet.useGravity = false;
+                Transform part = GameObject.CreatePrimitive(PrimitiveType.Cube).transform;
+                part.parent = pallet.transform;
+                part.localPosition = Vector3.zero;
+                return pallet;
+            }).ToArray();
             Game.Find("Flier").transform.position = Leader.transform.position + new Vector3(0, 30, 0);
             while (sctBalloonFight.sintAircraftPassCount == 0 && Time.time < 200)
             {
@@ -108,6 +135,7 @@ public class AirportTests
             }
             game.Run("frames 300");
             Assert.Contains(crates, c => c.position.y > 10);
+            Assert.Contains(pallets, p => p.velocity != Vector3.zero);
         }
     }
 

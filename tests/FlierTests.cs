@@ -211,7 +211,7 @@ public class FlierTests
             using (Game game = Game.Flyland(0))
             {
                 game.Run("wheel 10", "key comma", "frames 120", "key period", "frames 1");
-                Assert.Equal("(0.0, 0.0, -196.0),(0.0, 0.0, -94.0),(0.0, 0.0, 8.0)", File.ReadAllText(Path.Combine(folder, "PathData.txt")));
+                Assert.Equal("(0.000, 0.000, -196.000)\n(0.000, 0.000, -94.000)\n(0.000, 0.000, 8.000)", File.ReadAllText(Path.Combine(folder, "PathData.txt")));
 
                 Flier.position = new Vector3(1000, 30, 0);
                 Assert.Contains("Array is empty.", game.Run("key comma", "frames 5", "key period", "frames 1"));

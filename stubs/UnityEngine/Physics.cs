@@ -37,7 +37,21 @@ namespace UnityEngine
     public abstract class Collider : Component
     {
         public Vector3 center;
-        public Rigidbody attachedRigidbody => rigidbody;
+        // The body this collider moves with: its own or the nearest parent's.
+        public Rigidbody attachedRigidbody
+        {
+            get
+            {
+                for (Transform part = transform; part != null; part = part.parent)
+                {
+                    if (part.rigidbody != null)
+                    {
+                        return part.rigidbody;
+                    }
+                }
+                return null;
+            }
+        }
 
         internal abstract Vector3 HalfSize { get; }
 
