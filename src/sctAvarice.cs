@@ -250,8 +250,6 @@ public class sctAvarice : UnityEngine.MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		bool lbooTrue = true;
-
 		float lfltHeight = transform.position.y;
 		int lintRandomCrate = UnityEngine.Random.Range(0, sctCargo.saryCrates.Length);
 		UnityEngine.Vector3 lvecDirection = new UnityEngine.Vector3(0, lfltHeight, 0);
@@ -265,12 +263,12 @@ public class sctAvarice : UnityEngine.MonoBehaviour
 		switch (pintLifetime)
 		{
 			case 0:
-				if (pbooSquadLeader == lbooTrue && lfltDistanceFromTarget < 128)
+				if (pbooSquadLeader && lfltDistanceFromTarget < 128)
 				{
 					sbooLaunch = true;
 				}
 
-				if (sbooLaunch == lbooTrue)
+				if (sbooLaunch)
 				{
 					StartCoroutine(Audio(false, "Audio/FeisarLaunch1", 1, false, string.Empty, 1, false));
 					pfltTime = UnityEngine.Time.time;
@@ -465,14 +463,14 @@ public class sctAvarice : UnityEngine.MonoBehaviour
 			pfltSpeed += UnityEngine.Time.deltaTime;
 		}
 
-		if (UnityEngine.Mathf.Approximately(pfltSpeedTarget, pfltSpeed) == lbooTrue)
+		if (UnityEngine.Mathf.Approximately(pfltSpeedTarget, pfltSpeed))
 		{
 			pfltSpeed = pfltSpeedTarget;
 		}
 
 
 
-		if (sctGUI.sbooIRSee == lbooTrue)
+		if (sctGUI.sbooIRSee)
 		{
 			if (pbooMaterialChanged == false)
 			{
@@ -480,7 +478,7 @@ public class sctAvarice : UnityEngine.MonoBehaviour
 				pbooMaterialChanged = true;
 			}
 		}
-		else if (pbooMaterialChanged == lbooTrue)
+		else if (pbooMaterialChanged)
 		{
 			pbooMaterialChanged = false;
 			prndInner.material = pmatInner;
@@ -488,7 +486,7 @@ public class sctAvarice : UnityEngine.MonoBehaviour
 			prndInner.material.mainTexture = ptexInner;
 		}
 
-		if (pbooNavLightFlash == lbooTrue)
+		if (pbooNavLightFlash)
 		{
 			if (UnityEngine.Time.time - pfltNavLightFlashTime > pfltNavLightFlashTimeout)
 			{

@@ -21,15 +21,14 @@ public class sctBalloonFight : MonoBehaviour
 
     public void FixedUpdate()
     {
-        bool lbooXW = true;
         GameObject lobj = null;
 
 
         if (!pbooDone)
         {
-            if (pbooFlierTried == lbooXW)
+            if (pbooFlierTried)
             {
-                if (pbooStart == lbooXW)
+                if (pbooStart)
                     if (!pbooFighting)
                     {
                         pausAudio.Play();
@@ -49,7 +48,7 @@ public class sctBalloonFight : MonoBehaviour
                         if (pintBalloonCount > 500)
                         {
                             pbooStart = false;
-                            pbooDone = lbooXW;
+                            pbooDone = true;
                         }
                         //emits balloons for 10 seconds, then stops
                     }
@@ -58,7 +57,7 @@ public class sctBalloonFight : MonoBehaviour
                 pbooFlierTried = true;
 
             if (sintAircraftPassCount > sctFight.sintNuisanceCount * 2)
-                pbooStart = lbooXW;
+                pbooStart = true;
         }
     }
 }

@@ -143,7 +143,6 @@ public class sctCargo : MonoBehaviour
     public void CrateBunch(int Pntr, int X1, int X2, int Z1, int Z2)
     {
 
-        bool lbooXW = true;
         int lintDepth;
         int lintHeight;
         float lintPlace;
@@ -162,7 +161,7 @@ public class sctCargo : MonoBehaviour
             lintPlace = -0.5f;
             int lintZPoint = Random.Range(Z1, Z2);
 
-            while (lbooCrateUsed == lbooXW)
+            while (lbooCrateUsed)
             {
                 lvector = new Vector3(lintXPoint, lintPlace, lintZPoint);
 

@@ -23,13 +23,12 @@ public class sctFireball : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool lbooTrue = true;
 		UnityEngine.Vector3 lvecTarget = sctFly.svecXYZ;
 
 		pfltFlightTime -= UnityEngine.Time.deltaTime;
 		if (pfltFlightTime < 0)
 		{
-			if (rigidbody.isKinematic == lbooTrue)
+			if (rigidbody.isKinematic)
 			{
 				rigidbody.isKinematic = false;
 				rigidbody.velocity = transform.TransformDirection(UnityEngine.Vector3.forward * (pfltFireballSpeed + pfltFireballSpeedAdd));

@@ -418,8 +418,6 @@ public void FrameRate()
 public void OnGUI()
 
 {
-    bool booTRUE = true;
-    
     // The centre mark is drawn every frame, even when the rest of the display is hidden.
     GUI.Label(prctMM, pstrCenterDot);
 	if(sctFly.sstrFly != "")					// if we are in the game, post the Heads-Up Display
@@ -432,14 +430,14 @@ public void OnGUI()
 		// each window's position from frame to frame.
 		prctTop = GUI.Window(0, prctTop, OnGUITop, "");
 		prctBot = GUI.Window(1, prctBot, OnGUIBot, "");
-		if(pbooHelp == booTRUE)
+		if(pbooHelp)
 			{						
 			// The three help windows appear only while help is toggled on.
 			prctMMTeach = GUI.Window(3, prctMMTeach, OnGUIMMTeach, "");			
 			prctTopTeach = GUI.Window(2, prctTopTeach, OnGUITopTeach, "");			
 			prctBotTeach = GUI.Window(4, prctBotTeach, OnGUIBotTeach, "");			
 			}
-		if(pbooCredits == booTRUE)
+		if(pbooCredits)
 			{						
 			// Shown only while the mouse is over the Leave button, as set in OnGUITop.
 			prctCredits = GUI.Window(5, prctCredits, OnGUICredits, "");			
@@ -695,7 +693,6 @@ public void RectangleInit()
 		
 public void Update()
 	{
-    bool booTRUE = true;
 	// Instantaneous rate of this frame alone; a deltaTime of 0.025 seconds gives 40 frames per
 	// second.
 	float fltFrameRate = 1/Time.deltaTime;
@@ -741,7 +738,7 @@ public void Update()
 		}
 	// Samples are taken only while the display is hidden, so its own drawing cost does not lower
 	// the average.
-	if(sbooPerformanceHit == booTRUE)		// On-screen overlays running
+	if(sbooPerformanceHit)		// On-screen overlays running
 		{
 		if(pbooWasPerformanceHit == false)
 			{

@@ -35,8 +35,6 @@ public class sctLight : MonoBehaviour
     // Update is called once per frame
     public void FixedUpdate () 
     {
-        bool lbooXW = true;
-
         if (pintVisionSetting != sctGUI.sintVisionSetting)
         {
             pintVisionSetting = sctGUI.sintVisionSetting;
@@ -45,14 +43,14 @@ public class sctLight : MonoBehaviour
             {
                 case 0:
                     if (!light.enabled)
-                        light.enabled = lbooXW;
+                        light.enabled = true;
                     break;
                 case 1:
-                    if (light.enabled == lbooXW)
+                    if (light.enabled)
                         light.enabled = false;
                     break;
                 case 2:
-                    if (light.enabled == lbooXW)
+                    if (light.enabled)
                         light.enabled = false;
                     break;    
             }      
@@ -74,14 +72,14 @@ public class sctLight : MonoBehaviour
                 case true:
                     if (!pbooWasPerformanceHit)
                     {
-                        pbooWasPerformanceHit = lbooXW;
+                        pbooWasPerformanceHit = true;
                         pllsLightShadows = light.shadows;
                         light.shadows = LightShadows.None;
                     }
                     break;
 
                 case false:
-                    if (pbooWasPerformanceHit == lbooXW)
+                    if (pbooWasPerformanceHit)
                     {
                         pbooWasPerformanceHit = false;
                         light.shadows = pllsLightShadows;
@@ -93,7 +91,7 @@ public class sctLight : MonoBehaviour
                         {
                             pintShadowQualify = 0;
                             light.shadows = LightShadows.None;
-                            pbooNoShadow = lbooXW;
+                            pbooNoShadow = true;
                         }
                     }
                     else

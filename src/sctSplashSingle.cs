@@ -561,10 +561,7 @@ public class sctSplashSingle : MonoBehaviour {
 	/// unit per second, going between 0 and the 0.25 ceiling takes about one second either way.
 	/// </summary>
 	public void FixedUpdate() {
-		// Local true constant; the comparison below is the same as testing the flag directly.
-		bool y = true;
-		
-		if (pbooMusicFade==y) {
+		if (pbooMusicFade) {
 			// A step can take the volume slightly below zero, for example 0.003 - 0.005. The next
 			// step sees a value at or below zero and pins it to exactly 0, so the fade ends
 			// silent.
@@ -592,9 +589,7 @@ public class sctSplashSingle : MonoBehaviour {
 	/// IDs (0 and 1) so that switching between them does not mix up IMGUI's per-window state.
 	/// </summary>
 	public void OnGUI() {
-		bool y = true;
-		
-		if (pbooStory==y) {
+		if (pbooStory) {
 			// The title bar carries the reading instructions. The right-click it mentions is what
 			// the Fire2 check in OnGUIStory detects. The returned rectangle is stored back, as
 			// GUI.Window expects, so the window keeps its position between calls.

@@ -67,10 +67,9 @@ public class sctVectorRecord : MonoBehaviour
 
     // Update is called once per frame
     public void FixedUpdate () {
-        bool lbooXX = true;
         Vector3 lvecHere = Vector3.zero;
 
-        if (pbooRecord == lbooXX)
+        if (pbooRecord)
         {
             if (Input.GetKey(KeyCode.Period))
             {
@@ -110,7 +109,7 @@ public class sctVectorRecord : MonoBehaviour
             if (Input.GetKey(KeyCode.Comma))
             {
                 Input.ResetInputAxes();
-                pbooRecord = lbooXX;
+                pbooRecord = true;
             }
         }
     }
