@@ -106,7 +106,7 @@ public class sctAvarice : UnityEngine.MonoBehaviour
 		if (RunwayX + RunwayZ > 0)
 		{
 			pbooSquadLeader = true;
-			sfltY = (int) UnityEngine.Random.Range(0, 4) * 90 + 45;
+			sfltY = UnityEngine.Random.Range(0, 4) * 90 + 45;
 
 			switch ((int) sfltY)
 			{
@@ -238,8 +238,7 @@ public class sctAvarice : UnityEngine.MonoBehaviour
 
 	public virtual void OnCollisionEnter(UnityEngine.Collision collision)
 	{
-		string name = collision.gameObject.name;
-		if (name == "Terrain")
+		if (collision.gameObject.name == "Terrain")
 		{
 			return;
 		}
@@ -537,10 +536,8 @@ public class sctAvarice : UnityEngine.MonoBehaviour
 		float lfltForceMagnitude = 32;
 
 		UnityEngine.Collider[] ltempColliders = UnityEngine.Physics.OverlapSphere(pvecTarget, lfltRadius);
-		UnityEngine.Collider ltempCollider;
-		foreach (UnityEngine.Collider ltempCollider_loopVar in ltempColliders)
+		foreach (UnityEngine.Collider ltempCollider in ltempColliders)
 		{
-			ltempCollider = ltempCollider_loopVar;
 			if (ltempCollider.attachedRigidbody != null)
 			{
 				ltempCollider.attachedRigidbody.AddExplosionForce(lfltForceMagnitude, pvecTarget, lfltRadius, 3.0f, UnityEngine.ForceMode.Impulse);

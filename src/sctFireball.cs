@@ -34,7 +34,7 @@ public class sctFireball : UnityEngine.MonoBehaviour
 				rigidbody.velocity = transform.TransformDirection(UnityEngine.Vector3.forward * (pfltFireballSpeed + pfltFireballSpeedAdd));
 			}
 
-			if (pfltFlightTime < (0 - 5))
+			if (pfltFlightTime < -5)
 			{
 				UnityEngine.Object.Destroy(gameObject);
 			}

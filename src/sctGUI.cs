@@ -386,7 +386,7 @@ public int CalcHeightFromString(string strIn, int intWidth, int intBorder)
 	// Integer division plus one, so a partial line counts as a full one: a sum of 1500 at width
 	// 800 gives 1500 / 800 = 1, plus 1 = 2 lines, or 42 pixels before the border. An empty string
 	// still gives one line.
-	intHeight = UnityBuiltins.parseInt(intChrCount / intWidth) + 1;
+	intHeight = intChrCount / intWidth + 1;
 	intHeight *= pintFontHeight;
 	intHeight += intBorder;
 	// Keeps the result at least one line plus the border.

@@ -10,10 +10,6 @@ public class sctSphere : UnityEngine.MonoBehaviour
 	public UnityEngine.GameObject pgobSmallFlames;
 	public UnityEngine.GameObject pgobSmallExplosion;
 
-	public sctSphere()
-	{
-	}
-
 	public virtual void Start()
 	{
 		int i;
@@ -58,25 +54,25 @@ public class sctSphere : UnityEngine.MonoBehaviour
 			lobjSphere.renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load(lstrAccum);
 
 			// add components
-			if ((UnityEngine.CharacterController) lobjSphere.GetComponent(typeof(UnityEngine.CharacterController)) == null)
+			if (lobjSphere.GetComponent(typeof(UnityEngine.CharacterController)) == null)
 			{
 				lobjSphere.AddComponent(typeof(UnityEngine.CharacterController));
 			}
-			if ((UnityEngine.AudioSource) lobjSphere.GetComponent(typeof(UnityEngine.AudioSource)) == null)
+			if (lobjSphere.GetComponent(typeof(UnityEngine.AudioSource)) == null)
 			{
 				lobjSphere.AddComponent(typeof(UnityEngine.AudioSource));
 			}
-			if ((UnityEngine.Rigidbody) lobjSphere.GetComponent(typeof(UnityEngine.Rigidbody)) == null)
+			if (lobjSphere.GetComponent(typeof(UnityEngine.Rigidbody)) == null)
 			{
 				lobjSphere.AddComponent(typeof(UnityEngine.Rigidbody));
 				lobjSphere.rigidbody.useGravity = true;
 				lobjSphere.rigidbody.isKinematic = true;
 			}
-			if ((UnityEngine.SphereCollider) lobjSphere.GetComponent(typeof(UnityEngine.SphereCollider)) == null)
+			if (lobjSphere.GetComponent(typeof(UnityEngine.SphereCollider)) == null)
 			{
 				lobjSphere.AddComponent(typeof(UnityEngine.SphereCollider));
 			}
-			if ((sctSphereInstance) lobjSphere.GetComponent("sctSphereInstance") == null)
+			if (lobjSphere.GetComponent("sctSphereInstance") == null)
 			{
 				lobjSphere.AddComponent("sctSphereInstance");
 			}
@@ -87,8 +83,7 @@ public class sctSphere : UnityEngine.MonoBehaviour
 			lobjAudioSource.volume = 4f;
 			lobjAudioSource.dopplerLevel = 0;
 
-			sctSphereInstance lobjSphereInstance = null;
-			lobjSphereInstance = (sctSphereInstance) lobjSphere.GetComponent("sctSphereInstance");
+			sctSphereInstance lobjSphereInstance = (sctSphereInstance) lobjSphere.GetComponent("sctSphereInstance");
 			lobjSphereInstance.pgobFireball = pgobFireball;
 			lobjSphereInstance.pgobSmokeTrail = pgobSmokeTrail;
 			lobjSphereInstance.pgobSmallFlames = pgobSmallFlames;

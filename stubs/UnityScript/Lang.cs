@@ -25,8 +25,6 @@ namespace UnityScript.Lang
         public static int parseInt(string value) =>
             int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int number) ? number : 0;
 
-        public static int parseInt(int value) => value;
-
         public static int parseInt(float value) => (int)value;
 
         public static float parseFloat(int value) => value;
