@@ -145,7 +145,7 @@ public class sctCargo : MonoBehaviour
 
         int lintDepth;
         int lintHeight;
-        float lintPlace;
+        float lfltPlace;
         int lintXPoint;
         Vector3 lvector = Vector3.zero;
         bool lbooCrateUsed;
@@ -158,19 +158,19 @@ public class sctCargo : MonoBehaviour
         {
             lbooCrateUsed = true;
             lintXPoint = Random.Range(X1, X2);
-            lintPlace = -0.5f;
+            lfltPlace = -0.5f;
             int lintZPoint = Random.Range(Z1, Z2);
 
             while (lbooCrateUsed)
             {
-                lvector = new Vector3(lintXPoint, lintPlace, lintZPoint);
+                lvector = new Vector3(lintXPoint, lfltPlace, lintZPoint);
 
                 lbooCrateUsed = SpotUsed(lvector);
 
                 if (lbooCrateUsed) 
-                    lintPlace += 1;
+                    lfltPlace += 1;
             }
-            CratePlace(new Vector3(lintXPoint, lintPlace, lintZPoint));
+            CratePlace(new Vector3(lintXPoint, lfltPlace, lintZPoint));
             
             //Save one crate position to use for cargo beacon
             if (lintHeight == 16)

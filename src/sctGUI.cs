@@ -253,7 +253,7 @@ public int CalcHeightFromString(string strIn, int intWidth, int intBorder)
 	{
 	int intPntr;
 	string strTmp;
-	int intChrCount = 0;
+	int intTextWidth = 0;
 	int intChrsPerWidth;
 	int intHeight;
 	
@@ -381,12 +381,12 @@ public int CalcHeightFromString(string strIn, int intWidth, int intBorder)
 			default: intChrsPerWidth = 8;
 				break;
 			}
-		intChrCount += intChrsPerWidth;		
+		intTextWidth += intChrsPerWidth;		
 		}
 	// Integer division plus one, so a partial line counts as a full one: a sum of 1500 at width
 	// 800 gives 1500 / 800 = 1, plus 1 = 2 lines, or 42 pixels before the border. An empty string
 	// still gives one line.
-	intHeight = intChrCount / intWidth + 1;
+	intHeight = intTextWidth / intWidth + 1;
 	intHeight *= pintFontHeight;
 	intHeight += intBorder;
 	// Keeps the result at least one line plus the border.

@@ -342,12 +342,12 @@ public class sctSplashSingle : MonoBehaviour {
 		int intA;
 		int intX;
 		string strS;
-		int intLines;
-		int intB;
+		int intTextWidth;
+		int intHeight;
 		
-		// Total estimated width of the whole text in pixels, not a line count despite the name. On
-		// an empty string it stays 0, and the result is one line's height plus the border.
-		intLines=0;
+		// Total estimated width of the whole text in pixels. On an empty string it stays 0, and the
+		// result is one line's height plus the border.
+		intTextWidth=0;
 		
 		// Reads one character at a time as a one-character string so the string switch below can
 		// match it.
@@ -540,19 +540,19 @@ public class sctSplashSingle : MonoBehaviour {
 			}
 			// The sum is an int. It would only overflow on texts of hundreds of millions of
 			// characters, far beyond anything passed here.
-			intLines+=intX;
+			intTextWidth+=intX;
 		}
 		
 		// Integer division drops the partial last line; the added one stands in for it. For
 		// example, 2500 pixels of text at width 1000 gives 2 full lines, so 3 lines are reserved.
-		intB=(intLines/intWidth)+1;// +1 for word wrap glitch
+		intHeight=(intTextWidth/intWidth)+1;// +1 for word wrap glitch
 		// Turns lines into pixels and adds the caller's border. For example, 3 lines with border
 		// 50 gives 3*21 + 50 = 113.
-		intB=(intB*pintFontHeight)+intBorder;
+		intHeight=(intHeight*pintFontHeight)+intBorder;
 		// Floors the result at one line plus border, so a caller always gets room for at least one
 		// line of text.
-		if (intB<(pintFontHeight+intBorder)) {intB=pintFontHeight+intBorder;}
-		return intB;
+		if (intHeight<(pintFontHeight+intBorder)) {intHeight=pintFontHeight+intBorder;}
+		return intHeight;
 	}
 	
 	/// <summary>
