@@ -1,4 +1,4 @@
-// Jobs 14 to 16 on flyland 14, Avarice Airport: the fighters, the cargo and the balloon fight,
+// Flyland 14, Avarice Airport: the fighters, the cargo and the balloon fight,
 // through the host's commands.
 using System.Linq;
 using UnityEngine;

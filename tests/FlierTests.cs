@@ -1,5 +1,5 @@
-// Jobs 12, 13 and 17 to 21 on a flyland: the flier, its flares, the spheres, fireballs, effects,
-// the scene set-up and the path recording, through the host's commands.
+// On a flyland: the flier, its flares, the spheres, fireballs, effects, the scene set-up and the
+// path recording, through the host's commands.
 using System;
 using System.IO;
 using System.Linq;

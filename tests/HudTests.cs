@@ -1,4 +1,5 @@
-// Jobs 5 to 11 on a flyland's heads-up display, through the host's commands.
+// A flyland's heads-up display: its bars, buttons, vision, fog and shadows, through the host's
+// commands.
 using System.IO;
 using UnityEngine;
 using Xunit;

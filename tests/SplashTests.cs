@@ -1,4 +1,4 @@
-// Jobs 1 to 4 on the Splash scene, through the host's commands.
+// The Splash scene's briefing, story, buttons and tank, through the host's commands.
 using UnityEngine;
 using Xunit;
 
