@@ -21,7 +21,7 @@ public class sctVectorRecord : MonoBehaviour
         if (pstrFilename == null || pstrFilename == string.Empty) 
             pstrFilename = "PathData.txt";
 
-        StreamWriter ltxtFile = default(StreamWriter);
+        StreamWriter ltxtFile = null;
 
         if (paryOut.length > 0)
         {
